@@ -141,7 +141,7 @@ namespace SydaRix
                 string mId = machineId();
                 using (HttpClient client = new HttpClient())
                 {
-                    string url = $"https://appcenter.example/device/activation?token={license}&product={productName}&machine_id={mId}";
+                    string url = $"{Properties.Settings.Default.licenceServer}/device/activation?token={license}&product={productName}&machine_id={mId}";
                     var content = new StringContent("", Encoding.UTF8, "multipart/form-data");
                     // Blocks on the async call, so the calling thread waits for the full round
                     // trip.
@@ -186,7 +186,7 @@ namespace SydaRix
                     // The body is built by concatenation, so quotes in the product name or id
                     // would break the JSON.
                     string rawBody = "{\"product\": \"" + productName + "\",\n  \"machine_id\": \"" + mId + "\"}";
-                    string url = "https://appcenter.example/device/status" +
+                    string url = Properties.Settings.Default.licenceServer + "/device/status" +
                         "?product=" + productName +
                         "&machine_id=" + mId;
                     var content = new StringContent(rawBody, Encoding.UTF8, "multipart/form-data");

@@ -258,6 +258,8 @@ namespace SydaRix
             set
             {
                 autoStartDT = value;
+                // Only a time still to come arms Auto Start, once; STOP sets the flag again.
+                stoppedAfterAutostart = value <= DateTime.Now;
                 // The picker rejects values outside its MinDate..MaxDate, such as
                 // default(DateTime). The error is ignored, so the field still holds the value.
                 try
@@ -631,7 +633,7 @@ namespace SydaRix
             }
             try
             {
-                string serverAddress = "a.rtmp.youtube.com";
+                string serverAddress = Properties.Settings.Default.pingHost;
                 // 5 s timeout with a 32-byte payload. Any status other than Success, or an
                 // exception, raises Warning. That kills the encoder until a later ping succeeds.
                 PingReply reply = ping.Send(serverAddress, 5000, new byte[32]);
@@ -844,7 +846,7 @@ namespace SydaRix
                     // The date text becomes part of a file name, so ':' and '/' are replaced. The
                     // exact form depends on the current culture.
                     string dateString = DateTime.Now.ToString().Replace(":", ".").Replace("/", "_");
-                    string finalOutput = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\\\Downloads\\\\MIRIVEX YT STREAMER VIDEOS\\\\";
+                    string finalOutput = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Downloads", "MIRIVEX YT STREAMER VIDEOS") + Path.DirectorySeparatorChar;
 
                     if (!Directory.Exists(finalOutput))
                     {
