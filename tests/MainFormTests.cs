@@ -119,12 +119,17 @@ namespace SydaRix.Tests
             string clip = Stage.Clip(Stage.Folder(), "clip.mp4", 1);
             MainForm form = Open();
             Action tick = () => Stage.Call(form, "schedulerTimer_Tick", null, EventArgs.Empty);
+            Func<LiveItem> addStreaming = () =>
+            {
+                LiveItem item = Add(form);
+                item.CustomUrl = true;
+                item.CustomUrlText = Stage.IngestUrl;
+                item.VideoPath = clip;
+                return item;
+            };
 
             // Auto Stop: started further back than its minutes.
-            LiveItem stopping = Add(form);
-            stopping.CustomUrl = true;
-            stopping.CustomUrlText = Stage.IngestUrl;
-            stopping.VideoPath = clip;
+            LiveItem stopping = addStreaming();
             stopping.Started = true;
             stopping.AutoStop = true;
             stopping.AutoStopMinuteDuration = 1;
@@ -133,10 +138,7 @@ namespace SydaRix.Tests
             Assert.False(stopping.Started);
 
             // Auto Start: once its time has come, and not again after STOP.
-            LiveItem starting = Add(form);
-            starting.CustomUrl = true;
-            starting.CustomUrlText = Stage.IngestUrl;
-            starting.VideoPath = clip;
+            LiveItem starting = addStreaming();
             starting.Loop = true;
             starting.AutoStart = true;
             starting.AutoStartDT = DateTime.Now.AddSeconds(1);
