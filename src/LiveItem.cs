@@ -879,6 +879,11 @@ namespace SydaRix
 
                     return;
                 }
+                catch (Exception error)
+                {
+                    MessageBox.Show(error.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    return;
+                }
             }
 
             // Writes the field directly, so the tooltip and button colour updates in the VideoPath
