@@ -95,15 +95,16 @@ namespace SydaRix
             this.pingTimer.Stop();
         }
         /// <summary>
-        /// Watchdog that runs every 10 s on the UI thread. While started, if no ffmpeg.exe has this
-        /// stream key in its command line, the current clip is taken to have ended and startLive
-        /// plays the next one. With an empty key nothing matches, so every tick counts as stopped.
+        /// Watchdog that runs every 10 s on the UI thread. While started and without a ping warning,
+        /// if no ffmpeg.exe has this stream key in its command line, the current clip is taken to
+        /// have ended and startLive plays the next one. With an empty key nothing matches, so every
+        /// tick counts as stopped.
         /// </summary>
         private void stopBroker(object sender, EventArgs e)
         {
             try
             {
-                if (!started)
+                if (!started || warning)
                 {
                     return;
                 }
@@ -203,6 +204,7 @@ namespace SydaRix
             InitializeComponent();
             setWinXPStyle();
             setupFPSList();
+            this.Fps = _30fps;
             updateBtnColorEveryFileChange();
             this.StreamKey = "";
             // The watchdog runs from construction but does nothing until Started is true.
@@ -349,7 +351,7 @@ namespace SydaRix
                 this.textboxKeyStream.Text = value;
             }
         }
-        string videoPath;
+        string videoPath = "";
         [Category("Custom Props")]
         public string VideoPath
         {
@@ -448,7 +450,14 @@ namespace SydaRix
             set
             {
                 // Only changes act. false→true kills the encoder, and true→false kills any
-                // leftover and starts again. Setting the same value twice does nothing.
+                // leftover and starts again while started. Setting the same value twice does
+                // nothing. A change from the ping timer's thread is made on the UI thread, where
+                // startLive and Started change the controls.
+                if (this.warning != value && this.InvokeRequired)
+                {
+                    this.Invoke((Action)(() => this.Warning = value));
+                    return;
+                }
                 if (!this.warning & value)
                 {
                     killFfmpeg();
@@ -456,7 +465,7 @@ namespace SydaRix
                 else if (this.warning && !value)
                 {
                     killFfmpeg();
-                    startLive();
+                    if (this.Started) startLive();
                 }
 
                 this.warning = value;
@@ -624,34 +633,47 @@ namespace SydaRix
 
         private void onPingElapsed(Object sender, ElapsedEventArgs e)
         {
-            if (!this.Started)
+            // A tick that comes while the last ping is still out is skipped, since one Ping sends
+            // one at a time.
+            if (!Monitor.TryEnter(ping))
             {
-                this.Warning = false;
-                this.WarningText = "";
-                killFfmpeg();
                 return;
             }
             try
             {
-                string serverAddress = Properties.Settings.Default.pingHost;
-                // 5 s timeout with a 32-byte payload. Any status other than Success, or an
-                // exception, raises Warning. That kills the encoder until a later ping succeeds.
-                PingReply reply = ping.Send(serverAddress, 5000, new byte[32]);
-                if (reply.Status == IPStatus.Success)
+                if (!this.Started)
                 {
                     this.Warning = false;
                     this.WarningText = "";
+                    killFfmpeg();
+                    return;
                 }
-                else
+                try
+                {
+                    string serverAddress = Properties.Settings.Default.pingHost;
+                    // 5 s timeout with a 32-byte payload. Any status other than Success, or an
+                    // exception, raises Warning. That kills the encoder until a later ping succeeds.
+                    PingReply reply = ping.Send(serverAddress, 5000, new byte[32]);
+                    if (reply.Status == IPStatus.Success)
+                    {
+                        this.Warning = false;
+                        this.WarningText = "";
+                    }
+                    else
+                    {
+                        this.Warning = true;
+                        this.WarningText = $"Ping failed: {reply.Status.ToString()}";
+                    }
+                }
+                catch (Exception ex)
                 {
                     this.Warning = true;
-                    this.WarningText = $"Ping failed: {reply.Status.ToString()}";
+                    this.WarningText = $"Ping failed: {ex.Message.ToString()}";
                 }
             }
-            catch (Exception ex)
+            finally
             {
-                this.Warning = true;
-                this.WarningText = $"Ping failed: {ex.Message.ToString()}";
+                Monitor.Exit(ping);
             }
         }
 
@@ -679,12 +701,13 @@ namespace SydaRix
                 return;
             }
 
-            // Past the last clip, the stream stops without loop and wraps to the first clip with
-            // loop.
+            // Past the last clip, the stream stops without loop, rewound for the next START, and
+            // wraps to the first clip with loop.
             if (this.currentVideoIndex > videoFiles.Length - 1)
             {
                 if (!loop)
                 {
+                    currentVideoIndex = 0;
                     Started = false;
                     return;
                 }
@@ -728,6 +751,7 @@ namespace SydaRix
             // by a warning clearing, plays the following clip. A missing file returns earlier, so
             // the index stays put.
             currentVideoIndex++;
+            _process?.Dispose();
             _process = process;
         }
         public void killFfmpeg()
@@ -1197,7 +1221,7 @@ namespace SydaRix
         }
 
 
-        private void button1_Click(object sender, EventArgs e)
+        private async void button1_Click(object sender, EventArgs e)
         {
             string dateString = DateTime.Now.ToString().Replace(":", ".").Replace("/", "_");
 
@@ -1209,7 +1233,14 @@ namespace SydaRix
             }
             finalOutput += $"{dateString}.mp4";
 
-            editVideo(this.audioFiles, this.videoFiles, finalOutput);
+            try
+            {
+                await editVideo(this.audioFiles, this.videoFiles, finalOutput);
+            }
+            catch (Exception error)
+            {
+                MessageBox.Show(error.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
 
 
         }
@@ -1353,8 +1384,8 @@ namespace SydaRix
 
         /// <summary>
         /// Audio is input 0, and the video at input 1 loops without end (-stream_loop -1), so -t
-        /// alone fixes the length. 205.6 s of audio gives -t 206. Fps must have been chosen in the
-        /// combo box, because its value sets -r.
+        /// alone fixes the length. 205.6 s of audio gives -t 206. Fps, 30 until another is chosen in
+        /// the combo box, sets -r.
         /// </summary>
         public async Task MergeVideoAndAudio(string videoFile, string audioFile, string outputFilePath, double targetDurationInSeconds)
         {

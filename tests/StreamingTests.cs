@@ -49,7 +49,8 @@ namespace SydaRix.Tests
         {
             LiveItem item = Stage.Item();
             item.DirectLive = false;
-            item.Fps = new FPS { title = "30 FPS", value = "30" };
+            // No FPS is picked where rendering is locked, so the merge runs at 30.
+            Assert.Equal("30", item.Fps.value);
             Stage.Set(item, "videoFiles", new[] { Stage.Clip(folder, "a.mp4", 1), Stage.Clip(folder, "b.mp4", 1) });
             Stage.Set(item, "audioFiles", new[] { Stage.Mp3(folder, "a.mp3", 2), Stage.Mp3(folder, "b.mp3", 2) });
             Process ingest = Stage.Ingest(item.StreamKey, Path.Combine(folder, "merged.flv"));
@@ -69,7 +70,8 @@ namespace SydaRix.Tests
         [Fact]
         public void PingWatchdogKillsFfmpegWhenTheIngestCannotBeReached()
         {
-            LiveItem item = Stage.Item(Stage.Clip(folder, "long.mp4", 60));
+            string clip = Stage.Clip(folder, "long.mp4", 60);
+            LiveItem item = Stage.Item(clip, clip);
             Process ingest = Stage.Ingest(item.StreamKey, Path.Combine(folder, "long.flv"));
             item.Started = true;
             Process encoder = Stage.Get<Process>(item, "_process");
@@ -83,6 +85,13 @@ namespace SydaRix.Tests
 
                 Assert.True(encoder.WaitForExit(10000));
                 Assert.True(item.Warning);
+
+                // The watchdog waits for the warning to clear, and a STOP meanwhile starts nothing
+                // when it clears.
+                Stage.Call(item, "stopBroker", null, EventArgs.Empty);
+                item.Started = false;
+                Stage.Call(item, "onPingElapsed", null, null);
+                Assert.Same(encoder, Stage.Get<Process>(item, "_process"));
             }
             finally
             {
@@ -101,6 +110,10 @@ namespace SydaRix.Tests
             Stage.Set(item, "currentVideoIndex", 2);
             item.Started = true;
             Assert.False(item.Started);
+            // That stop rewinds, so the next START plays again.
+            item.Started = true;
+            Assert.True(item.Started);
+            item.Started = false;
 
             item.Loop = true;
             Stage.Set(item, "currentVideoIndex", 2);
