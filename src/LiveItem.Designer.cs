@@ -38,7 +38,7 @@ partial class LiveItem
         this.browserBtn = new System.Windows.Forms.Button();
         this.btnStartStop = new System.Windows.Forms.Button();
         this.btnDelete = new System.Windows.Forms.Button();
-        this.comboFps = new System.Windows.Forms.GroupBox();
+        this.groupboxItem = new System.Windows.Forms.GroupBox();
         this.comboBox1 = new System.Windows.Forms.ComboBox();
         this.btnBrowseAudio = new System.Windows.Forms.Button();
         this.checkBox2 = new System.Windows.Forms.CheckBox();
@@ -46,13 +46,13 @@ partial class LiveItem
         this.shuffleCheck = new System.Windows.Forms.CheckBox();
         this.setTimeBtn = new System.Windows.Forms.Button();
         this.autoStartDatetimePicker = new System.Windows.Forms.DateTimePicker();
-        this.checkBox1 = new System.Windows.Forms.CheckBox();
-        this.label3 = new System.Windows.Forms.Label();
+        this.checkboxAutoStart = new System.Windows.Forms.CheckBox();
+        this.labelMaxMinute = new System.Windows.Forms.Label();
         this.textboxMaxMinute = new System.Windows.Forms.TextBox();
         this.checkboxAutoStop = new System.Windows.Forms.CheckBox();
         this.warningImage = new System.Windows.Forms.FlowLayoutPanel();
         this.videoPathLabel = new System.Windows.Forms.Label();
-        this.comboFps.SuspendLayout();
+        this.groupboxItem.SuspendLayout();
         this.SuspendLayout();
         // 
         // textboxLabel
@@ -139,40 +139,40 @@ partial class LiveItem
         this.btnDelete.UseVisualStyleBackColor = true;
         this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
         // 
-        // comboFps
+        // groupboxItem
         // 
-        this.comboFps.BackColor = System.Drawing.Color.Transparent;
-        this.comboFps.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-        this.comboFps.Controls.Add(this.comboBox1);
-        this.comboFps.Controls.Add(this.btnBrowseAudio);
-        this.comboFps.Controls.Add(this.checkBox2);
-        this.comboFps.Controls.Add(this.loopCheck);
-        this.comboFps.Controls.Add(this.shuffleCheck);
-        this.comboFps.Controls.Add(this.setTimeBtn);
-        this.comboFps.Controls.Add(this.autoStartDatetimePicker);
-        this.comboFps.Controls.Add(this.checkBox1);
-        this.comboFps.Controls.Add(this.label3);
-        this.comboFps.Controls.Add(this.textboxMaxMinute);
-        this.comboFps.Controls.Add(this.checkboxAutoStop);
-        this.comboFps.Controls.Add(this.warningImage);
-        this.comboFps.Controls.Add(this.videoPathLabel);
-        this.comboFps.Controls.Add(this.btnDelete);
-        this.comboFps.Controls.Add(this.textboxLabel);
-        this.comboFps.Controls.Add(this.btnStartStop);
-        this.comboFps.Controls.Add(this.label1);
-        this.comboFps.Controls.Add(this.browserBtn);
-        this.comboFps.Controls.Add(this.label2);
-        this.comboFps.Controls.Add(this.textboxKeyStream);
-        this.comboFps.Cursor = System.Windows.Forms.Cursors.Default;
-        this.comboFps.ForeColor = System.Drawing.Color.White;
-        this.comboFps.Location = new System.Drawing.Point(9, 4);
-        this.comboFps.Margin = new System.Windows.Forms.Padding(4);
-        this.comboFps.Name = "comboFps";
-        this.comboFps.Padding = new System.Windows.Forms.Padding(4);
-        this.comboFps.Size = new System.Drawing.Size(567, 192);
-        this.comboFps.TabIndex = 7;
-        this.comboFps.TabStop = false;
-        this.comboFps.Enter += new System.EventHandler(this.groupBox1_Enter);
+        this.groupboxItem.BackColor = System.Drawing.Color.Transparent;
+        this.groupboxItem.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+        this.groupboxItem.Controls.Add(this.comboBox1);
+        this.groupboxItem.Controls.Add(this.btnBrowseAudio);
+        this.groupboxItem.Controls.Add(this.checkBox2);
+        this.groupboxItem.Controls.Add(this.loopCheck);
+        this.groupboxItem.Controls.Add(this.shuffleCheck);
+        this.groupboxItem.Controls.Add(this.setTimeBtn);
+        this.groupboxItem.Controls.Add(this.autoStartDatetimePicker);
+        this.groupboxItem.Controls.Add(this.checkboxAutoStart);
+        this.groupboxItem.Controls.Add(this.labelMaxMinute);
+        this.groupboxItem.Controls.Add(this.textboxMaxMinute);
+        this.groupboxItem.Controls.Add(this.checkboxAutoStop);
+        this.groupboxItem.Controls.Add(this.warningImage);
+        this.groupboxItem.Controls.Add(this.videoPathLabel);
+        this.groupboxItem.Controls.Add(this.btnDelete);
+        this.groupboxItem.Controls.Add(this.textboxLabel);
+        this.groupboxItem.Controls.Add(this.btnStartStop);
+        this.groupboxItem.Controls.Add(this.label1);
+        this.groupboxItem.Controls.Add(this.browserBtn);
+        this.groupboxItem.Controls.Add(this.label2);
+        this.groupboxItem.Controls.Add(this.textboxKeyStream);
+        this.groupboxItem.Cursor = System.Windows.Forms.Cursors.Default;
+        this.groupboxItem.ForeColor = System.Drawing.Color.White;
+        this.groupboxItem.Location = new System.Drawing.Point(9, 4);
+        this.groupboxItem.Margin = new System.Windows.Forms.Padding(4);
+        this.groupboxItem.Name = "groupboxItem";
+        this.groupboxItem.Padding = new System.Windows.Forms.Padding(4);
+        this.groupboxItem.Size = new System.Drawing.Size(567, 192);
+        this.groupboxItem.TabIndex = 7;
+        this.groupboxItem.TabStop = false;
+        this.groupboxItem.Enter += new System.EventHandler(this.groupboxItem_Enter);
         // 
         // comboBox1
         // 
@@ -262,30 +262,30 @@ partial class LiveItem
         this.autoStartDatetimePicker.Visible = false;
         this.autoStartDatetimePicker.ValueChanged += new System.EventHandler(this.autoStartDatetimePicker_ValueChanged);
         // 
-        // checkBox1
+        // checkboxAutoStart
         // 
-        this.checkBox1.AutoSize = true;
-        this.checkBox1.ForeColor = System.Drawing.Color.White;
-        this.checkBox1.Location = new System.Drawing.Point(10, 136);
-        this.checkBox1.Margin = new System.Windows.Forms.Padding(4);
-        this.checkBox1.Name = "checkBox1";
-        this.checkBox1.Size = new System.Drawing.Size(86, 20);
-        this.checkBox1.TabIndex = 14;
-        this.checkBox1.Text = "Auto Start";
-        this.checkBox1.UseVisualStyleBackColor = true;
-        this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged_1);
+        this.checkboxAutoStart.AutoSize = true;
+        this.checkboxAutoStart.ForeColor = System.Drawing.Color.White;
+        this.checkboxAutoStart.Location = new System.Drawing.Point(10, 136);
+        this.checkboxAutoStart.Margin = new System.Windows.Forms.Padding(4);
+        this.checkboxAutoStart.Name = "checkboxAutoStart";
+        this.checkboxAutoStart.Size = new System.Drawing.Size(86, 20);
+        this.checkboxAutoStart.TabIndex = 14;
+        this.checkboxAutoStart.Text = "Auto Start";
+        this.checkboxAutoStart.UseVisualStyleBackColor = true;
+        this.checkboxAutoStart.CheckedChanged += new System.EventHandler(this.checkboxAutoStart_CheckedChanged);
         // 
-        // label3
+        // labelMaxMinute
         // 
-        this.label3.AutoSize = true;
-        this.label3.ForeColor = System.Drawing.Color.White;
-        this.label3.Location = new System.Drawing.Point(102, 104);
-        this.label3.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.label3.Name = "label3";
-        this.label3.Size = new System.Drawing.Size(77, 16);
-        this.label3.TabIndex = 13;
-        this.label3.Text = "Max Minute:";
-        this.label3.Click += new System.EventHandler(this.label3_Click);
+        this.labelMaxMinute.AutoSize = true;
+        this.labelMaxMinute.ForeColor = System.Drawing.Color.White;
+        this.labelMaxMinute.Location = new System.Drawing.Point(102, 104);
+        this.labelMaxMinute.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+        this.labelMaxMinute.Name = "labelMaxMinute";
+        this.labelMaxMinute.Size = new System.Drawing.Size(77, 16);
+        this.labelMaxMinute.TabIndex = 13;
+        this.labelMaxMinute.Text = "Max Minute:";
+        this.labelMaxMinute.Click += new System.EventHandler(this.labelMaxMinute_Click);
         // 
         // textboxMaxMinute
         // 
@@ -337,13 +337,13 @@ partial class LiveItem
         this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.BackColor = System.Drawing.SystemColors.ControlDark;
-        this.Controls.Add(this.comboFps);
+        this.Controls.Add(this.groupboxItem);
         this.Margin = new System.Windows.Forms.Padding(4);
         this.Name = "LiveItem";
         this.Size = new System.Drawing.Size(584, 205);
         this.Load += new System.EventHandler(this.LiveItem_Load);
-        this.comboFps.ResumeLayout(false);
-        this.comboFps.PerformLayout();
+        this.groupboxItem.ResumeLayout(false);
+        this.groupboxItem.PerformLayout();
         this.ResumeLayout(false);
 
     }
@@ -357,13 +357,13 @@ partial class LiveItem
     private Button browserBtn;
     private Button btnStartStop;
     private Button btnDelete;
-    private GroupBox comboFps;
+    private GroupBox groupboxItem;
     private Label videoPathLabel;
     public FlowLayoutPanel warningImage;
     private CheckBox checkboxAutoStop;
-    private Label label3;
+    private Label labelMaxMinute;
     private TextBox textboxMaxMinute;
-    private CheckBox checkBox1;
+    private CheckBox checkboxAutoStart;
     private DateTimePicker autoStartDatetimePicker;
     private Button setTimeBtn;
     private CheckBox shuffleCheck;

@@ -222,7 +222,7 @@ namespace SydaRix
             this.WarningText = "";
             warningImage.Visible = false;
             this.startedAt = DateTime.Now;
-            label3.Visible = false;
+            labelMaxMinute.Visible = false;
             textboxMaxMinute.Visible = false;
 
 
@@ -297,7 +297,7 @@ namespace SydaRix
             {
                 autoStart = value;
 
-                checkBox1.Checked = value;
+                checkboxAutoStart.Checked = value;
                 autoStartDatetimePicker.Visible = value;
                 setTimeBtn.Visible = value;
                 // Turning auto start on or off rewinds the playlist to the first clip.
@@ -420,7 +420,7 @@ namespace SydaRix
                 textboxMaxMinute.Enabled = !value;
                 checkboxAutoStop.Enabled = !value;
                 autoStartDatetimePicker.Enabled = !value;
-                checkBox1.Enabled = !value;
+                checkboxAutoStart.Enabled = !value;
                 setTimeBtn.Enabled = !value;
                 this.videoPathLabel.Visible = value;
 
@@ -568,7 +568,7 @@ namespace SydaRix
             {
                 autoStop = value;
                 checkboxAutoStop.Checked = value;
-                label3.Visible = value;
+                labelMaxMinute.Visible = value;
                 textboxMaxMinute.Visible = value;
             }
 
@@ -608,8 +608,8 @@ namespace SydaRix
 
         private void LiveItem_Load(object sender, EventArgs e)
         {
-            comboFps.Paint += new PaintEventHandler(PaintBorderlessGroupBox);
-            this.comboFps.Text = this.StreamKey;
+            groupboxItem.Paint += new PaintEventHandler(PaintBorderlessGroupBox);
+            this.groupboxItem.Text = this.StreamKey;
             // Setting Started to false here runs killFfmpeg, ending any ffmpeg already running
             // with this key.
             this.Started = false;
@@ -1088,7 +1088,7 @@ namespace SydaRix
 
         int currentVideoIndex = 0;
 
-        private void groupBox1_Enter(object sender, EventArgs e)
+        private void groupboxItem_Enter(object sender, EventArgs e)
         {
 
         }
@@ -1103,7 +1103,7 @@ namespace SydaRix
 
         }
 
-        private void label3_Click(object sender, EventArgs e)
+        private void labelMaxMinute_Click(object sender, EventArgs e)
         {
 
         }
@@ -1137,9 +1137,9 @@ namespace SydaRix
 
         }
 
-        private void checkBox1_CheckedChanged_1(object sender, EventArgs e)
+        private void checkboxAutoStart_CheckedChanged(object sender, EventArgs e)
         {
-            this.AutoStart = checkBox1.Checked;
+            this.AutoStart = checkboxAutoStart.Checked;
         }
 
         private void autoStartDatetimePicker_ValueChanged(object sender, EventArgs e)
