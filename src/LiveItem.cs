@@ -147,10 +147,9 @@ namespace SydaRix
             }
         }
 
-        private void setWinXPStyle()
+        private void setGradientBackground()
         {
             this.Paint += GradientForm_Paint;
-            ;
         }
 
         /// <summary>
@@ -202,7 +201,7 @@ namespace SydaRix
             // InitializeComponent. DirectLive is still false at the colour update, so the unset
             // videoPath is not read.
             InitializeComponent();
-            setWinXPStyle();
+            setGradientBackground();
             setupFPSList();
             this.Fps = _30fps;
             updateBtnColorEveryFileChange();
@@ -680,16 +679,16 @@ namespace SydaRix
         private void startLive()
         {
             string ffmpegPath = "ffmpeg\\ffmpeg.exe"; // Update the path to the FFmpeg executable
-            string rtmUrl = CustomUrl ? CustomUrlText.Split('?')[0] : "rtmp://a.rtmp.youtube.com/live2";
+            string rtmpUrl = CustomUrl ? CustomUrlText.Split('?')[0] : "rtmp://a.rtmp.youtube.com/live2";
             if (CustomUrl)
             {
-                if (!CustomUrlText.Split('?')[0].EndsWith("/")) rtmUrl = rtmUrl + "/";
-                rtmUrl += StreamKey;
-                if (CustomUrlText.Contains('?')) rtmUrl = rtmUrl + '?' + CustomUrlText.Split('?')[1];
+                if (!CustomUrlText.Split('?')[0].EndsWith("/")) rtmpUrl = rtmpUrl + "/";
+                rtmpUrl += StreamKey;
+                if (CustomUrlText.Contains('?')) rtmpUrl = rtmpUrl + '?' + CustomUrlText.Split('?')[1];
             }
             else
             {
-                rtmUrl = rtmUrl + '/' + StreamKey;
+                rtmpUrl = rtmpUrl + '/' + StreamKey;
             }
 
             var videoFiles = VideoPath.Split(',');
@@ -731,7 +730,7 @@ namespace SydaRix
             // -re feeds the input at its own frame rate, as a live push needs. -stream_loop 1
             // plays the file twice before ffmpeg exits. ffmpegPath is put in front only so the
             // logged line reads as a command, and it is stripped again for Arguments.
-            string arguments = $"{ffmpegPath} -re -stream_loop 1 -i \"{videoFiles[currentVideoIndex]}\" -c:v libx264 -b:v {Properties.Settings.Default.defaultBitrate}K -c:a aac -b:a 128k -preset ultrafast -f flv {rtmUrl}";
+            string arguments = $"{ffmpegPath} -re -stream_loop 1 -i \"{videoFiles[currentVideoIndex]}\" -c:v libx264 -b:v {Properties.Settings.Default.defaultBitrate}K -c:a aac -b:a 128k -preset ultrafast -f flv {rtmpUrl}";
             Console.WriteLine("ffmpeg command: ffmpeg " + (StreamKey.Length > 0 ? arguments.Replace(StreamKey, "****") : arguments));
             string fileName = Path.GetFileNameWithoutExtension(videoFiles[currentVideoIndex]);
             videoPathLabel.Text = $"Current Video: {fileName}";
