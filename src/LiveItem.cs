@@ -457,7 +457,7 @@ namespace SydaRix
                     this.Invoke((Action)(() => this.Warning = value));
                     return;
                 }
-                if (!this.warning & value)
+                if (!this.warning && value)
                 {
                     killFfmpeg();
                 }
@@ -661,13 +661,13 @@ namespace SydaRix
                     else
                     {
                         this.Warning = true;
-                        this.WarningText = $"Ping failed: {reply.Status.ToString()}";
+                        this.WarningText = $"Ping failed: {reply.Status}";
                     }
                 }
                 catch (Exception ex)
                 {
                     this.Warning = true;
-                    this.WarningText = $"Ping failed: {ex.Message.ToString()}";
+                    this.WarningText = $"Ping failed: {ex.Message}";
                 }
             }
             finally
@@ -897,7 +897,7 @@ namespace SydaRix
                 {
                     foreach (var item in errors.InnerExceptions)
                     {
-                        MessageBox.Show(item.Message.ToString(), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(item.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
 
                     return;
@@ -1396,7 +1396,7 @@ namespace SydaRix
             Console.WriteLine("Source video: " + videoFile);
             Console.WriteLine("Source audio: " + audioFile);
             Console.WriteLine("Target: " + outputFilePath);
-            Console.WriteLine("Target Duration: " + Math.Round(targetDurationInSeconds).ToString() + " seconds");
+            Console.WriteLine("Target Duration: " + Math.Round(targetDurationInSeconds) + " seconds");
 
             // Setting video codec to H.264 and audio codec to AAC
             string arguments = $"-i \"{audioFile}\" -stream_loop -1 -i \"{videoFile}\" " +
@@ -1472,7 +1472,7 @@ namespace SydaRix
         {
             // Use FFmpeg to loop the video until it matches the target duration
             await RunFFmpegProcess($"-stream_loop -1 -i \"{videoFile}\" -i \"{audioFile}\" " +
-                                   $"-t {targetDuration} -vf scale=1280:-2 -c:v libx264 -b:v {1500}k " + // Set the scaling to 720p
+                                   $"-t {targetDuration} -vf scale=1280:-2 -c:v libx264 -b:v 1500k " + // Set the scaling to 720p
                                    $"-c:a aac -b:a 192k -r {Fps.value} " +
                                    $"-shortest -preset ultrafast -threads 0 \"{outputFilePath}\"");
         }
@@ -1482,7 +1482,7 @@ namespace SydaRix
             // Use FFmpeg to trim the video to match the target duration
             await RunFFmpegProcess($"-i \"{videoFile}\" " + // Scale the video to 720p
                                    $"-t {targetDuration} -filter_complex \"[0:v]scale=1280:-2[v];[1:a]anull[a]\" " + // Audio is passthrough
-                                   $"-map \"[v]\" -map \"[a]\" -c:v libx264 -b:v {1500}k -c:a aac -b:a 192k -r 30 -threads 0 -preset ultrafast \"{outputFilePath}\""); // Use H.264 for video
+                                   $"-map \"[v]\" -map \"[a]\" -c:v libx264 -b:v 1500k -c:a aac -b:a 192k -r 30 -threads 0 -preset ultrafast \"{outputFilePath}\""); // Use H.264 for video
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace SydaRix
         /// <summary>
         /// Removing the version segment keeps one storage folder across application versions.
         /// </summary>
-        string storageDirPath = Path.Combine(Application.UserAppDataPath.Replace(Application.ProductVersion, ""));
+        string storageDirPath = Application.UserAppDataPath.Replace(Application.ProductVersion, "");
         string storageFilePath = "";
         /// <summary>
         /// Ensures the folder and an empty JSON array file exist, so load never fails on a first
@@ -145,8 +145,7 @@ namespace SydaRix
         {
             string sJson = File.ReadAllText(storageFilePath); // Read from file
             // Newtonsoft matches the constructor parameters to keys by name, ignoring case.
-            var result = JsonConvert.DeserializeObject<LiveStorageStruct[]>(sJson);
-            return result;
+            return JsonConvert.DeserializeObject<LiveStorageStruct[]>(sJson);
         }
     }
 }
